@@ -39,7 +39,7 @@ public class BossWeapon : MonoBehaviour
         Collider2D hit = Physics2D.OverlapBox(pos, dimensions, 0f, attackMask);
         if (hit != null)
         {
-            hit.GetComponent<PlayerStats>().takeDamage(damage);
+            hit.GetComponent<PlayerStats>().takeDamage(specialDamage);
         }
     }
 

@@ -51,8 +51,9 @@ public class PickUpItem : MonoBehaviour
                     Sounds.PlaySounds("encuentro");
                     break;
             }
-            // Only the sprite is hidden; the collider stays enabled.
+            // The sprite is hidden and the collider disabled, so the item counts once.
             GetComponent<SpriteRenderer>().enabled=false;
+            myCol.enabled=false;
             ObtainSprite.GetComponent<SpriteRenderer>().enabled=true;
             // Starts fully transparent so ShowObtainSprite can fade it in.
             ObtainSprite.GetComponent<SpriteRenderer>().color=new Color(1f,1f,1f,0f);

@@ -75,14 +75,14 @@ public class patrol_state : MonoBehaviour
             PatrolState();
         }
 
-        // Both checks run in order. Off the ground, a positive xDir is flipped and then flipped
-        // back, so any nonzero xDir ends at 1 with RotateLeft.
+        // Off the ground the enemy turns back once: a positive xDir turns left, a negative one
+        // turns right.
         if (!machine_.OnGround() && machine_.xDir > 0.0f)
         {
             machine_.EnemyTR.eulerAngles = machine_.RotateRight;
             machine_.xDir = -1.0f;
         }
-        if (!machine_.OnGround() && machine_.xDir < 0.0f)
+        else if (!machine_.OnGround() && machine_.xDir < 0.0f)
         {
             machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
             machine_.xDir = 1.0f;
