@@ -10,9 +10,9 @@ using UnityEngine.UI;
 public static class Host
 {
     /// <summary>A fresh world with the scenes registered and the first one (Menu) loaded.</summary>
-    public static void Start(int seed = 1)
+    public static void Start()
     {
-        Engine.Reset(seed);
+        Engine.Reset();
         Scenes.Register();
         SceneManager.LoadScene(0);
         Engine.Frame();

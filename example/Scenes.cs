@@ -63,7 +63,7 @@ public static class Scenes
     {
         Floor(-10, 29);
         Floor(33, 60);
-        GameObject player = Stage();
+        Stage();
         GameObject respawn = Make("Respawn", 27, 1);
         GameObject pit = Make("Pit", 31, -6);
         Box(pit, 4, 2, trigger: true);
@@ -130,7 +130,7 @@ public static class Scenes
 
         GameObject player = Player(0);
 
-        GameObject camera = Make("Camera", 0, -3.87f);
+        var camera = new GameObject("Camera");
         camera.transform.localPosition = new Vector3(0, -3.87f, -10);
         camera.AddComponent<Camera>();
         camera.AddComponent<CameraMove>().follow = player;

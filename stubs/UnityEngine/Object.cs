@@ -51,8 +51,6 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public bool CompareTag(string t) => tag == t;
-        public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
         internal virtual Component Clone() => (Component)MemberwiseClone();
     }
 

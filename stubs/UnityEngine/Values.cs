@@ -56,7 +56,6 @@ namespace UnityEngine
     public struct Quaternion
     {
         public Vector3 eulerAngles;
-        public static Quaternion identity => new Quaternion();
         public static Quaternion Euler(Vector3 euler) => new Quaternion { eulerAngles = euler };
 
         /// <summary>Turns v about z, then x, then y, as the engine applies Euler angles.</summary>
