@@ -71,6 +71,7 @@ public static class Host
             {
                 int shown = stats.player_hp_ui_.cerebros.Count(icon => icon.activeInHierarchy);
                 text.Append(FormattableString.Invariant($" v {body.velocity} hp {stats.current_hp_} icons {shown}"));
+                text.Append($" state {body.GetComponent<Animator>().stateName}");
                 text.Append($" jumps {body.GetComponent<PlayerMove>().SaltosMaximos}");
                 text.Append($" attack {(body.GetComponent<PlayerAttack>().playerCanAttack ? "on" : "off")}");
                 text.Append($" dash {(body.GetComponent<DashPlayer>().DashActive ? "on" : "off")}");
