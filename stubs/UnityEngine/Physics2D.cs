@@ -71,7 +71,8 @@ namespace UnityEngine
         {
             float dt = Time.fixedDeltaTime;
             List<Collider2D> colliders = Colliders();
-            List<Collider2D> walls = colliders.Where(c => !c.isTrigger && c.attachedRigidbody == null).ToList();
+            Dictionary<Collider2D, Rigidbody2D> bodyOf = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
+            List<Collider2D> walls = colliders.Where(c => !c.isTrigger && bodyOf[c] == null).ToList();
             foreach (Rigidbody2D body in Engine.Live<Rigidbody2D>().Where(b => b.gameObject.activeInHierarchy))
             {
                 body.velocity += (gravity * body.gravityScale + body.force * (1f / body.mass)) * dt;
@@ -88,8 +89,7 @@ namespace UnityEngine
                 {
                     Collider2D a = colliders[i], b = colliders[j];
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
-                    if (a.attachedRigidbody == b.attachedRigidbody) continue;
+                    if (bodyOf[a] == bodyOf[b]) continue;
                     if (Gap(a, b) < (trigger ? 0f : touching)) now.Add((a, b));
                 }
             foreach (var (a, b) in now.Where(p => !contacts.Contains(p)).ToList())
