@@ -58,6 +58,8 @@ public static class Host
         return true;
     }
 
+    public static int IconsShown(PlayerStats stats) => stats.player_hp_ui_.cerebros.Count(icon => icon.activeInHierarchy);
+
     public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(o => o.name == name);
 
     /// <summary>The frame, the scene, each body, the player's state, the fade and the camera.</summary>
@@ -69,8 +71,7 @@ public static class Host
             text.Append(FormattableString.Invariant($"  {body.name} {(Vector2)body.transform.position}"));
             if (body.GetComponent<PlayerStats>() is PlayerStats stats)
             {
-                int shown = stats.player_hp_ui_.cerebros.Count(icon => icon.activeInHierarchy);
-                text.Append(FormattableString.Invariant($" v {body.velocity} hp {stats.current_hp_} icons {shown}"));
+                text.Append(FormattableString.Invariant($" v {body.velocity} hp {stats.current_hp_} icons {IconsShown(stats)}"));
                 text.Append($" state {body.GetComponent<Animator>().stateName}");
                 text.Append($" jumps {body.GetComponent<PlayerMove>().SaltosMaximos}");
                 text.Append($" attack {(body.GetComponent<PlayerAttack>().playerCanAttack ? "on" : "off")}");

@@ -141,11 +141,11 @@ public class JobTests : Play
         Run("wait 1");
         Stats.takeDamage(1);
         Run("wait 1");
-        Assert.Equal(1, Stats.player_hp_ui_.cerebros.Count(icon => icon.activeInHierarchy));
+        Assert.Equal(1, Host.IconsShown(Stats));
         Put("Player", 36);
         Run("wait 1");
         Assert.Equal(3, Stats.current_hp_);
-        Assert.Equal(3, Stats.player_hp_ui_.cerebros.Count(icon => icon.activeInHierarchy));
+        Assert.Equal(3, Host.IconsShown(Stats));
         Assert.Equal(0f, Get<Image>("Fade").color.a);
     }
 

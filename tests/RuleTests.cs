@@ -47,7 +47,7 @@ public class RuleTests : Play
         Run("wait 1");
         Stats.current_hp_ = -1;
         Run("wait 1");
-        Assert.Equal(3, Stats.player_hp_ui_.cerebros.Count(icon => icon.activeInHierarchy));
+        Assert.Equal(3, Host.IconsShown(Stats));
     }
 
     [Fact]
