@@ -132,10 +132,10 @@ public class colossus_attack : MonoBehaviour
                 }
             }
         }
-        // Off the ground all velocity is zeroed, including falling speed.
+        // Off the ground the horizontal velocity is zeroed; the falling speed is kept.
         if (!machine_.OnGround())
         {
-            machine_.EnemyRB.velocity = Vector2.zero;
+            machine_.EnemyRB.velocity = new Vector2(0.0f, machine_.EnemyRB.velocity.y);
         }
 
     }
