@@ -39,15 +39,14 @@ public class patrol_state : MonoBehaviour
 
     private void PatrolState()
     {
-        // Counts with fixedDeltaTime, so timings are in seconds only when Patrol runs once per
-        // physics step.
-        restart_timer_ += Time.fixedDeltaTime;
+        // Patrol runs once per frame, so it counts with deltaTime.
+        restart_timer_ += Time.deltaTime;
 
         if (restart_timer_ > start_seed)
         {
             machine_.HorizontalMovement();
 
-            stop_timer_ += Time.fixedDeltaTime;
+            stop_timer_ += Time.deltaTime;
 
             if (stop_timer_ > start_seed)
             {
