@@ -52,6 +52,7 @@ public class patrol_state : MonoBehaviour
             {
                 restart_timer_ = 0.0f;
                 stop_timer_ = 0.0f;
+                machine_.GetComponent<Animator>().SetFloat("movement", 0.0f);
                 start_seed = Random.Range(seed_range_.x, seed_range_.y);
                 // The integer overload excludes the maximum, giving 0 or 1 with even odds.
                 if (Random.Range(0, 2) == 0)
