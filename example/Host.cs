@@ -27,7 +27,7 @@ public static class Host
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 3 && words[0] == "click")
         {
-            GameObject target = Engine.Objects.FirstOrDefault(o => o.name == words[1]);
+            GameObject target = Find(words[1]);
             if (target == null) return false;
             target.SendMessage(words[2]);
             Engine.Frame();

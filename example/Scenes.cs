@@ -121,7 +121,7 @@ public static class Scenes
     }
 
     /// <summary>What both levels share: the sound manager, the player with its HP icons, and the camera.</summary>
-    static GameObject Stage()
+    static void Stage()
     {
         GameObject sounds = Make("SoundManager", 0, 0);
         sounds.tag = "SoundManager";
@@ -134,7 +134,6 @@ public static class Scenes
         camera.transform.localPosition = new Vector3(0, -3.87f, -10);
         camera.AddComponent<Camera>();
         camera.AddComponent<CameraMove>().follow = player;
-        return player;
     }
 
     static GameObject Player(float x)
