@@ -41,7 +41,7 @@ public class colossus_attack : MonoBehaviour
     private bool charge_ = false;
     private float charge_attack_timer_ = 0.0f;
 
-    public float ChargetTimer
+    public float ChargeTimer
     {
         get { return charge_attack_timer_; }
     }

@@ -273,7 +273,7 @@ public class JobTests : Play
         Put("Player", 13);
         Run("wait 1");
         Assert.Equal(Vector2.zero, Get<Rigidbody2D>("Colossus").velocity);
-        Assert.True(Get<colossus_attack>("Colossus").ChargetTimer < 0.03f);
+        Assert.True(Get<colossus_attack>("Colossus").ChargeTimer < 0.03f);
         Assert.Contains("[log] Push to left", Engine.log);
         Run("wait 10");
         Assert.True(Find("Player").transform.position.x < 12f);
