@@ -29,7 +29,7 @@ public class status_machine : MonoBehaviour
     [SerializeField] private Vector2 dir_ = Vector2.zero;
     
     public float xDir { get { return dir_.x;  } set { dir_.x = value;} }
-    public Vector3 Dir { get { return (Vector3)dir_; } set { dir_ = (Vector2)value; } }
+    public Vector3 Dir { get { return dir_; } set { dir_ = value; } }
     public Transform EnemyTR { get { return enemy_tr_; } set { enemy_tr_ = value; } }
     [SerializeField] private Transform ground_detector_ = null;
     [SerializeField] private float detector_radius_ = 0.0f;
