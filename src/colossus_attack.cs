@@ -34,7 +34,7 @@ public class colossus_attack : MonoBehaviour
     [SerializeField]
     private float attackRange = 4f;
     [SerializeField]
-    private LayerMask attack_mask = -1;
+    private LayerMask attack_mask = Physics2D.AllLayers;
 
     private Animator animator;
 
