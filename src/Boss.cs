@@ -16,26 +16,24 @@ public class Boss : MonoBehaviour
 
     public void LookAtPlayer()
     {
-        Transform boss_transform = transform;
         // A player left of the boss keeps rotation 0; otherwise a 180 degree turn about Y mirrors
         // the boss.
-        if (player.transform.position.x < boss_transform.position.x)
+        if (player.transform.position.x < transform.position.x)
         {
-            boss_transform.localEulerAngles = new Vector3(0, 0, 0);
+            transform.localEulerAngles = new Vector3(0, 0, 0);
         }
         else
         {
-            boss_transform.localEulerAngles = new Vector3(0, 180, 0);
+            transform.localEulerAngles = new Vector3(0, 180, 0);
         }
     }
 
     public void AdvanceTowardPlayer()
     {
-        Transform boss_transform = transform;
         float velocity = 1.0f;
         float step = velocity * Time.deltaTime;
         // Fixed speed of 1 unit per second, so at 60 fps each step is about 0.0167 units.
-        boss_transform.position = Vector3.MoveTowards(boss_transform.position, player.transform.position, step);
+        transform.position = Vector3.MoveTowards(transform.position, player.transform.position, step);
     }
 
     public bool DetectPlayerOnDistance()
