@@ -13,13 +13,7 @@ public class PlayerAttack : MonoBehaviour
     public Transform attackPoint;
 
 
-    /// <summary>
-    /// pos is computed from attackOffset, but the hit circle is centred on attackPoint.
-    /// </summary>
     public void hitEnemy(){
-        Vector3 pos = transform.position;
-        pos += transform.right * attackOffset.x;
-        pos += transform.up * attackOffset.y;
         Collider2D[] collider = Physics2D.OverlapCircleAll(attackPoint.position, attackRange, attackMask);
         foreach (Collider2D col in collider){
             if (col != null){
