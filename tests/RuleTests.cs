@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on, where a fault would hide.</summary>
+/// <summary>The rules that the game's play rests on, where a fault would hide.</summary>
 public class RuleTests : Play
 {
     [Fact]

@@ -3,11 +3,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the game, numbered as in jobs.md.</summary>
-public class JobTests : Play
+/// <summary>One test for each thing the game does.</summary>
+public class GameTests : Play
 {
     [Fact]
-    public void Job01_MenusLoadLevelAndBackAndQuit()
+    public void MenusLoadLevelAndBackAndQuit()
     {
         Host.Start();
         Run("click Canvas PlayGame");
@@ -20,7 +20,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job02_MusicPlaysOnceSurvivesTheLoadAndIsRemoved()
+    public void MusicPlaysOnceSurvivesTheLoadAndIsRemoved()
     {
         Host.Start();
         Run("click Music PlayMusic");
@@ -37,7 +37,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job03_WalkingMovesFlipsAndKeepsToTheFloor()
+    public void WalkingMovesFlipsAndKeepsToTheFloor()
     {
         Level();
         Run("right 20");
@@ -53,7 +53,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job04_JumpLandsAndAJumpInTheAirNeedsThePickup()
+    public void JumpLandsAndAJumpInTheAirNeedsThePickup()
     {
         Level();
         Run("jump");
@@ -74,7 +74,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job05_DashAfterThePickupPushesThenStops()
+    public void DashAfterThePickupPushesThenStops()
     {
         Level();
         Run("right dash");
@@ -93,7 +93,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job06_StrikesLowerHealthOnceEachHalfSecondAndDestroy()
+    public void StrikesLowerHealthOnceEachHalfSecondAndDestroy()
     {
         Level();
         var colossus = Get<Entity1>("Colossus");
@@ -116,7 +116,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job07_AHitLowersHpHidesAnIconAndHurtsForAWhile()
+    public void AHitLowersHpHidesAnIconAndHurtsForAWhile()
     {
         Level();
         Stats.takeDamage(1);
@@ -133,7 +133,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job08_HealRestoresHpIconsAndClearsTheFade()
+    public void HealRestoresHpIconsAndClearsTheFade()
     {
         Level();
         Run("wait 60");
@@ -150,7 +150,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job09_PickupsShowWhatWasObtainedAndTheLastLeadsOn()
+    public void PickupsShowWhatWasObtainedAndTheLastLeadsOn()
     {
         Level();
         Run("right 30");
@@ -168,7 +168,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job10_FadeInDarkenOnHitsAndBackToMenuAfterDeath()
+    public void FadeInDarkenOnHitsAndBackToMenuAfterDeath()
     {
         Level();
         var fade = Get<Image>("Fade");
@@ -188,7 +188,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job11_ThePitCostsOneHpAndRespawns()
+    public void ThePitCostsOneHpAndRespawns()
     {
         Level();
         Put("Archer", -5);
@@ -200,7 +200,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job12_TheCameraFollowsXWithinItsLimits()
+    public void TheCameraFollowsXWithinItsLimits()
     {
         Level();
         Run("right 40");
@@ -213,7 +213,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job13_EnemiesIdleWalkBothWaysAndTurnAtALedge()
+    public void EnemiesIdleWalkBothWaysAndTurnAtALedge()
     {
         Level();
         Put("Player", -8);
@@ -235,7 +235,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job14_TheColossusFacesChargesStrikesAndPatrolsAgain()
+    public void TheColossusFacesChargesStrikesAndPatrolsAgain()
     {
         Level();
         Put("Player", 12);
@@ -252,7 +252,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job15_TheArcherShootsTowardThePlayer()
+    public void TheArcherShootsTowardThePlayer()
     {
         Level();
         Put("Player", 22);
@@ -265,7 +265,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job16_TouchingTheColossusStopsItAndPushesThePlayer()
+    public void TouchingTheColossusStopsItAndPushesThePlayer()
     {
         Level();
         Put("Player", 12);
@@ -280,7 +280,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job17_TouchingTheColossusCostsOneHp()
+    public void TouchingTheColossusCostsOneHp()
     {
         Level();
         Put("Player", 13);
@@ -290,7 +290,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job18_TheBossFacesWalksAndAttacks()
+    public void TheBossFacesWalksAndAttacks()
     {
         Host.Start();
         UnityEngine.SceneManagement.SceneManager.LoadScene("Boss");
@@ -306,7 +306,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job19_EachEffectPlaysItsClipAndWalkingPlaysSteps()
+    public void EachEffectPlaysItsClipAndWalkingPlaysSteps()
     {
         Level();
         foreach (string name in new[] { "attack", "walk", "dash", "SALTO", "dolor", "olvido", "encuentro" })
