@@ -37,14 +37,14 @@ public class PlayerAtCollisionWith : MonoBehaviour
             machine_.EnemyRB.velocity = Vector2.zero;
             // Facing is read by exact Euler angle comparison, so the player is pushed the way the
             // enemy faces; other angles give no push.
-            if (machine_.transform.rotation.eulerAngles == machine_.RotateRight)
+            if (machine_.transform.rotation.eulerAngles == machine_.RotateLeft)
             {
                 // An impulse is added every frame of the window, so the total push grows with the
                 // frame rate.
                 rigid_body_.AddForce(Vector2.left * impulse_force_, ForceMode2D.Impulse);
                 Debug.Log("Push to left");
             }
-            if (machine_.transform.rotation.eulerAngles == machine_.RotateLeft)
+            if (machine_.transform.rotation.eulerAngles == machine_.RotateRight)
             {
                 rigid_body_.AddForce(-Vector2.left * impulse_force_, ForceMode2D.Impulse);
                 Debug.Log("Push to right");

@@ -62,7 +62,7 @@ public class colossus_attack : MonoBehaviour
         if (!charge_)
         {
             // Each trigger compares the target's actual x rather than relying on which trigger
-            // fired. A target left of the enemy sets side true and RotateRight, and the charge
+            // fired. A target left of the enemy sets side true and RotateLeft, and the charge
             // goes left.
             if (right_collision_.IsTargetOnRight && right_collision_.Target_TR.position.x < machine_.EnemyTR.position.x)
             {
@@ -70,7 +70,7 @@ public class colossus_attack : MonoBehaviour
                 machine_.CurrentStatus = status_machine.EnemyState.attack;
                 charge_ = true;
                 side_to_attack_ = true;
-                machine_.EnemyTR.eulerAngles = machine_.RotateRight;
+                machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
             }
             // Exactly equal x matches no branch, so no charge starts.
             if (right_collision_.IsTargetOnRight && right_collision_.Target_TR.position.x > machine_.EnemyTR.position.x)
@@ -79,7 +79,7 @@ public class colossus_attack : MonoBehaviour
                 machine_.CurrentStatus = status_machine.EnemyState.attack;
                 charge_ = true;
                 side_to_attack_ = false;
-                machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
+                machine_.EnemyTR.eulerAngles = machine_.RotateRight;
             }
             if (left_collision_.IsTargetOnLeft && left_collision_.Target_TR.position.x < machine_.EnemyTR.position.x)
             {
@@ -87,7 +87,7 @@ public class colossus_attack : MonoBehaviour
                 machine_.CurrentStatus = status_machine.EnemyState.attack;
                 charge_ = true;
                 side_to_attack_ = true;
-                machine_.EnemyTR.eulerAngles = machine_.RotateRight;
+                machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
             }
             if (left_collision_.IsTargetOnLeft && left_collision_.Target_TR.position.x > machine_.EnemyTR.position.x)
             {
@@ -95,7 +95,7 @@ public class colossus_attack : MonoBehaviour
                 machine_.CurrentStatus = status_machine.EnemyState.attack;
                 charge_ = true;
                 side_to_attack_ = false;
-                machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
+                machine_.EnemyTR.eulerAngles = machine_.RotateRight;
             }
         }
     }

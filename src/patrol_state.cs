@@ -79,12 +79,12 @@ public class patrol_state : MonoBehaviour
         // turns right.
         if (!machine_.OnGround() && machine_.xDir > 0.0f)
         {
-            machine_.EnemyTR.eulerAngles = machine_.RotateRight;
+            machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
             machine_.xDir = -1.0f;
         }
         else if (!machine_.OnGround() && machine_.xDir < 0.0f)
         {
-            machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
+            machine_.EnemyTR.eulerAngles = machine_.RotateRight;
             machine_.xDir = 1.0f;
         }
     }

@@ -70,14 +70,14 @@ public class ranged_attack : MonoBehaviour
         if (!shoot_)
         {
             // Uses the target's actual x. A target left of the enemy sets side true and
-            // RotateRight, and arrows fly left. Equal x matches no branch.
+            // RotateLeft, and arrows fly left. Equal x matches no branch.
             if (right_collision_.IsTargetOnRight && right_collision_.Target_TR.position.x < machine_.EnemyTR.position.x)
             {
                 animator.SetBool("detected", true);
                 machine_.CurrentStatus = status_machine.EnemyState.attack;
                 shoot_ = true;
                 side_to_attack_ = true;
-                machine_.EnemyTR.eulerAngles = machine_.RotateRight;
+                machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
             }
             if (right_collision_.IsTargetOnRight && right_collision_.Target_TR.position.x > machine_.EnemyTR.position.x)
             {
@@ -85,7 +85,7 @@ public class ranged_attack : MonoBehaviour
                 machine_.CurrentStatus = status_machine.EnemyState.attack;
                 shoot_ = true;
                 side_to_attack_ = false;
-                machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
+                machine_.EnemyTR.eulerAngles = machine_.RotateRight;
             }
             if (left_collision_.IsTargetOnLeft && left_collision_.Target_TR.position.x < machine_.EnemyTR.position.x)
             {
@@ -93,7 +93,7 @@ public class ranged_attack : MonoBehaviour
                 machine_.CurrentStatus = status_machine.EnemyState.attack;
                 shoot_ = true;
                 side_to_attack_ = true;
-                machine_.EnemyTR.eulerAngles = machine_.RotateRight;
+                machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
             }
             if (left_collision_.IsTargetOnLeft && left_collision_.Target_TR.position.x > machine_.EnemyTR.position.x)
             {
@@ -101,7 +101,7 @@ public class ranged_attack : MonoBehaviour
                 machine_.CurrentStatus = status_machine.EnemyState.attack;
                 shoot_ = true;
                 side_to_attack_ = false;
-                machine_.EnemyTR.eulerAngles = machine_.RotateLeft;
+                machine_.EnemyTR.eulerAngles = machine_.RotateRight;
             }
         }
     }

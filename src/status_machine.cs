@@ -34,10 +34,10 @@ public class status_machine : MonoBehaviour
     [SerializeField] private Transform ground_detector_ = null;
     [SerializeField] private float detector_radius_ = 0.0f;
     [SerializeField] private LayerMask ground_mask_ = Physics2D.AllLayers;
-    private Vector3 rotate_to_right_ = Vector3.zero;
-    public Vector3 RotateRight { get { return rotate_to_right_; } set { rotate_to_right_ = value; } }
     private Vector3 rotate_to_left_ = Vector3.zero;
     public Vector3 RotateLeft { get { return rotate_to_left_; } set { rotate_to_left_ = value; } }
+    private Vector3 rotate_to_right_ = Vector3.zero;
+    public Vector3 RotateRight { get { return rotate_to_right_; } set { rotate_to_right_ = value; } }
 
     [Header("Status")]
     [SerializeField] private patrol_state patrol_state_ = null;
@@ -51,8 +51,8 @@ public class status_machine : MonoBehaviour
         current_state_ = EnemyState.patrol;
         // These two Euler angles are compared exactly elsewhere to tell which way the enemy faces,
         // so they must stay as set here.
-        rotate_to_right_ = new Vector3(0, 0, 0);
-        rotate_to_left_ = new Vector3(0, 180, 0);
+        rotate_to_left_ = new Vector3(0, 0, 0);
+        rotate_to_right_ = new Vector3(0, 180, 0);
         enemy_rb_ = GetComponent<Rigidbody2D>();
         enemy_tr_ = GetComponent<Transform>();
         myAn_ = GetComponent<Animator>();
@@ -66,8 +66,8 @@ public class status_machine : MonoBehaviour
         myAn_.SetFloat("movement", Mathf.Abs(move_speed_.x * dir_.x));
         // Moving right sets the 180 degree Y rotation and anything else, including zero, sets the
         // zero rotation.
-        if (dir_.x > 0) { enemy_tr_.eulerAngles = rotate_to_left_; }
-        else { enemy_tr_.eulerAngles = rotate_to_right_; }
+        if (dir_.x > 0) { enemy_tr_.eulerAngles = rotate_to_right_; }
+        else { enemy_tr_.eulerAngles = rotate_to_left_; }
     }
 
     public bool OnGround()

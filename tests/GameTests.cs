@@ -243,7 +243,7 @@ public class GameTests : Play
         var animator = Get<Animator>("Colossus");
         Run("wait 1");
         Assert.Equal(status_machine.EnemyState.attack, machine.CurrentStatus);
-        Assert.Equal(machine.RotateRight, machine.transform.eulerAngles);
+        Assert.Equal(machine.RotateLeft, machine.transform.eulerAngles);
         for (int i = 0; i < 60 && !animator.GetBool("attacking"); i++) Run("wait 1");
         Assert.Equal(2, Stats.current_hp_);
         Put("Player", -8);
@@ -257,7 +257,7 @@ public class GameTests : Play
         Level();
         Put("Player", 22);
         Run("wait 1");
-        Assert.Equal(Get<status_machine>("Archer").RotateRight, Find("Archer").transform.eulerAngles);
+        Assert.Equal(Get<status_machine>("Archer").RotateLeft, Find("Archer").transform.eulerAngles);
         Assert.Equal(Vector2.left, Get<arrow>("Arrow(Clone)").Dir);
         Run("wait 25");
         Assert.Equal(2, Stats.current_hp_);

@@ -78,7 +78,7 @@ public class RuleTests : Play
         machine.xDir = walking;
         Run("wait 1");
         Assert.Equal(turned, machine.xDir);
-        Assert.Equal(turned < 0 ? machine.RotateRight : machine.RotateLeft, machine.transform.eulerAngles);
+        Assert.Equal(turned < 0 ? machine.RotateLeft : machine.RotateRight, machine.transform.eulerAngles);
     }
 
     [Fact]
@@ -89,7 +89,7 @@ public class RuleTests : Play
         Put("Player", 12);
         Run("wait 60");
         var colossus = Get<status_machine>("Colossus");
-        Assert.Equal(colossus.RotateLeft, colossus.transform.eulerAngles);
+        Assert.Equal(colossus.RotateRight, colossus.transform.eulerAngles);
         Assert.True(colossus.EnemyRB.velocity.x > 0f);
 
         Put("Colossus", -5);
@@ -97,7 +97,7 @@ public class RuleTests : Play
         Put("Player", 22);
         Run("wait 1");
         var archer = Get<status_machine>("Archer");
-        Assert.Equal(archer.RotateLeft, archer.transform.eulerAngles);
+        Assert.Equal(archer.RotateRight, archer.transform.eulerAngles);
         Assert.Equal(Vector2.right, Get<arrow>("Arrow(Clone)").Dir);
     }
 
